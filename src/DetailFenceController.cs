@@ -1,0 +1,35 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Close-up of the fence with only a close button. ChangeImagesByFlag is empty, so no saved flag
+/// changes this view.
+/// </summary>
+public class DetailFenceController : LayoutController
+{
+    private static Dictionary<string, GameObject> roomGO = new Dictionary<string, GameObject>();
+
+    public override IEnumerator OnActiveLayout()
+    {
+        UserData.isDetail = true;
+
+        ObjectController.GetAllGameObject(gameObject);
+        roomGO = ObjectController.ObjectGO;
+
+        GameManager.gameManager.SetArrow(string.Empty);
+
+        ClickEvent.SetOnClickEvent(roomGO["ButtonBatsu"], () =>
+        {
+            GameManager.gameManager.HideDetail();
+        }, false);
+
+        ChangeImagesByFlag();
+
+        yield return null;
+    }
+
+    private void ChangeImagesByFlag()
+    {
+    }
+}
