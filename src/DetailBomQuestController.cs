@@ -147,7 +147,7 @@ public class DetailBomQuestController : LayoutController
         count++;
         UserData.SetInt("WallClickCount", count);
 
-        GameManager.gameManager.UseItem(noDialog: false);
+        GameManager.gameManager.UseItem(lostItem: false);
         UserData.SetFlag("UseItemDriver", true);
         Sound.PlaySE("mono_in");
 
@@ -161,7 +161,7 @@ public class DetailBomQuestController : LayoutController
             return;
         }
 
-        GameManager.gameManager.UseItem(noDialog: true);
+        GameManager.gameManager.UseItem(lostItem: true);
         UserData.SetFlag("UseItemIronRod", true);
         Sound.PlaySE("mono_in");
 

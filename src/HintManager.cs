@@ -197,7 +197,7 @@ public class HintManager : LayoutController {
 	}
 
 	// Movieがないとき
-	private void OpenPopupNoMovie () {
+	public void OpenPopupNoMovie () {
 		GameObject clone = (GameObject)Instantiate (Resources.Load ("Prefabs/Popup/Popup_NoMovie"));
 		clone.transform.SetParent (popup.transform, false);
 	}
