@@ -1,0 +1,415 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The game screen with rooms 1 to 4: entering, moving, close-ups, items, the speech
+/// bubble, the puzzles and the ads on entering.</summary>
+public class RoomsTests : GameTest {
+
+	static GameManager Manager { get { return GameManager.gameManager; } }
+
+	static string TextOf (string key) {
+		return Manager.tapTextSetting.GetTapTextData (key).text;
+	}
+
+	[Fact]
+	public void AFirstGameStartsInRoomTwoWithTheTutorialWhoseCloseShowsTheArrows () {
+		Tap ("ButtonStart");
+		Wait (1);
+		for (int i = 0; i < 6; i++) {
+			Tap ("ButtonNext");
+		}
+		Wait (1);
+		Assert.True (UserData.GetFlag ("GameStart"));
+		Assert.Contains ("sound game", Lines);
+		Assert.True (Active ("Room2(Clone)"));
+		Assert.True (Active ("Popup_Tutorial1(Clone)"));
+		Assert.False (Active ("LeftButton"));
+		Tap ("ButtonClose");
+		Wait (0.1f);
+		Assert.True (UserData.GetFlag ("TutorialFinish"));
+		Assert.True (Active ("LeftButton") && Active ("RightButton"));
+	}
+
+	[Theory]
+	[InlineData ("VisitRoom6", 6)]
+	[InlineData ("VisitRoom9", 9)]
+	public void TheStartingRoomFollowsTheVisitFlags (string flag, int room) {
+		EnterGame (flag, "VisitRoom6");
+		Assert.True (Active ("Room" + room + "(Clone)"));
+	}
+
+	[Fact]
+	public void LeftAndRightLoopRoomsOneToFourWithEachTapLocked () {
+		EnterGame ();
+		Tap ("LeftButton");
+		Wait (1);
+		Assert.True (Active ("Room1(Clone)"));
+		Tap ("LeftButton");
+		Wait (0.5f);
+		Tap ("LeftButton");
+		Wait (1);
+		Assert.True (Active ("Room4(Clone)"));
+		Tap ("RightButton");
+		Wait (1);
+		Assert.True (Active ("Room1(Clone)"));
+		BlackOutController.ToBlack (() => BlackOutController.FromBlack ());
+		Tap ("RightButton");
+		Wait (1);
+		Assert.True (Active ("Room1(Clone)"));
+		Assert.False (Active ("Room2(Clone)"));
+	}
+
+	[Fact]
+	public void ACloseUpShowsOnlyTheDownArrowWhichRebuildsTheRoom () {
+		SaveItems (1);
+		EnterGame ();
+		Tap ("LeftButton");
+		Wait (1);
+		GameObject room = Find ("Room1(Clone)");
+		OpenDetail ("Toilet");
+		Assert.True (Active ("Detail_Toilet(Clone)"));
+		Assert.False (Active ("LeftButton") || Active ("RightButton"));
+		Select (1);
+		Manager.ShowTapText ("OnClickKey");
+		Tap ("DownButton");
+		Wait (1);
+		Assert.False (Active ("Detail_Toilet(Clone)"));
+		Assert.NotSame (room, Find ("Room1(Clone)"));
+		Assert.Equal (0, UserData.selectedItem);
+		Assert.False (Active ("TextArea"));
+		Assert.True (Active ("LeftButton") && !Active ("DownButton"));
+	}
+
+	[Fact]
+	public void APickUpFillsTheFirstEmptySlotAndOpensTheGetItemPopup () {
+		SaveItems (3, 0, 5);
+		EnterGame ();
+		Tap ("Paper");
+		Wait (0.1f);
+		Assert.Equal (1, UserData.GetItemNumber (2));
+		Assert.Equal ("ItemGet_1", Find ("ItemImage").GetComponent<Image> ().sprite.name);
+		Assert.Equal ("Paper", Find ("ItemName").GetComponent<TMPro.TextMeshProUGUI> ().text);
+		Assert.Equal ("Item_1", Find ("Item_2").GetComponent<Image> ().sprite.name);
+		Assert.Equal (TextOf ("GetItemPaper"), Text ());
+	}
+
+	[Fact]
+	public void AFullBagSetsItemMaxAndThenShowsTheFullBagPopup () {
+		SaveItems (2, 3, 4, 5, 6, 8);
+		EnterGame ();
+		Tap ("Paper");
+		Wait (0.1f);
+		Assert.True (UserData.GetFlag ("ItemMax"));
+		Assert.DoesNotContain (1, Enumerable.Range (1, 6).Select (UserData.GetItemNumber));
+		OpenDetail ("Key");
+		Select (5);
+		Tap ("Key");
+		Wait (0.1f);
+		Assert.True (Active ("Popup_ItemMax(Clone)"));
+		Tap ("ButtonClose");
+		Wait (0.1f);
+		Assert.False (Active ("Popup_ItemMax(Clone)"));
+	}
+
+	[Fact]
+	public void TappingASlotSelectsItsItemAndTappingItAgainEnlargesIt () {
+		SaveItems (3, 5);
+		EnterGame ();
+		Select (2);
+		Assert.Equal (5, UserData.selectedItem);
+		Assert.True (Active ("ItemSelect_2") && !Active ("ItemSelect_1"));
+		Select (2);
+		Wait (0.1f);
+		Assert.Equal ("ItemGet_5", Find ("ItemImage").GetComponent<Image> ().sprite.name);
+	}
+
+	[Fact]
+	public void UsingAnItemEmptiesItsSlotOrKeepsItAsTheCallerSays () {
+		SaveItems (3, 7);
+		EnterGame ();
+		UserData.SetFlag ("ItemMax");
+		Select (1);
+		Manager.UseItem (false);
+		Assert.Equal (3, UserData.GetItemNumber (1));
+		Assert.Equal (0, UserData.selectedItem);
+		Assert.False (UserData.GetFlag ("ItemMax"));
+		Select (2);
+		Manager.UseItem (true);
+		Assert.Equal (0, UserData.GetItemNumber (2));
+	}
+
+	[Fact]
+	public void TheHookWithThePipeGivesTheHookPipe () {
+		SaveItems (4, 5);
+		EnterGame ();
+		Select (1);
+		Select (1);
+		Wait (0.1f);
+		Select (2);
+		Tap ("ItemImage");
+		Wait (0.1f);
+		Assert.Equal (new[] { 6, 0 }, new[] { UserData.GetItemNumber (1), UserData.GetItemNumber (2) });
+		Assert.Equal ("ItemGet_6", Find ("ItemImage").GetComponent<Image> ().sprite.name);
+		Assert.Equal (TextOf ("GetItemHookPipe"), Text ());
+	}
+
+	[Fact]
+	public void AnItemCombinesOnlyWithItsPartner () {
+		SaveItems (4, 3);
+		EnterGame ();
+		Select (1);
+		Select (1);
+		Wait (0.1f);
+		Select (2);
+		Tap ("ItemImage");
+		Assert.Equal (new[] { 4, 3 }, new[] { UserData.GetItemNumber (1), UserData.GetItemNumber (2) });
+	}
+
+	[Fact]
+	public void TheSpeechBubbleShowsTheLanguagesTextAndSoundAndATapHidesIt () {
+		Boot ("ja_JP.UTF-8");
+		EnterGame ();
+		OpenDetail ("Key");
+		Tap ("Key");
+		Assert.Equal ("手が届かないみたいだ", Text ());
+		Tap ("TextArea");
+		Assert.False (Active ("TextArea"));
+		Manager.ShowTapText ("GetItemHookPipe");
+		Assert.Equal ("sound item_get", Lines.Last ());
+		Tap ("TextArea");
+		Manager.ShowTapText ("OnlySEJail");
+		Assert.Equal ("sound jail", Lines.Last ());
+		Assert.False (Active ("TextArea"));
+	}
+
+	[Fact]
+	public void RoomOnesLampPuzzleOpensTheSinkDoor () {
+		EnterGame ();
+		Tap ("LeftButton");
+		Wait (1);
+		OpenDetail ("SinkDoorPanel");
+		foreach (int button in new[] { 1, 1, 1, 1, 1, 2, 2, 2, 3, 3, 3, 3 }) {
+			Tap ("Button_" + button);
+		}
+		Tap ("ButtonOk");
+		Assert.True (UserData.GetFlag ("R2SinkQuestClear"));
+		Assert.Equal (TextOf ("R2SinkQuestClear"), Text ());
+		Tap ("ButtonBatsu");
+		Wait (1);
+		Assert.True (Active ("SinkDoorOpenObject"));
+	}
+
+	[Fact]
+	public void AWrongLampAnswerTurnsTheLampsOff () {
+		EnterGame ();
+		Tap ("LeftButton");
+		Wait (1);
+		OpenDetail ("SinkDoorPanel");
+		Tap ("Button_1");
+		Assert.True (Active ("GreenLanp_1"));
+		Tap ("ButtonOk");
+		Assert.False (Active ("GreenLanp_1"));
+		Assert.False (UserData.GetFlag ("R2SinkQuestClear"));
+		Assert.Equal (TextOf ("R2SinkQuestFailure"), Text ());
+	}
+
+	[Fact]
+	public void TheSinkGivesTheDriverOnceTheTapeIsOff () {
+		EnterGame ("R2SinkQuestClear");
+		Tap ("LeftButton");
+		Wait (1);
+		OpenDetail ("Sink");
+		Assert.False (Active ("Driver"));
+		Tap ("Tape");
+		Tap ("Driver");
+		Assert.Equal (3, UserData.GetItemNumber (1));
+		Assert.False (Active ("Driver"));
+	}
+
+	[Fact]
+	public void ThePipeTakesTheWrenchThenOpensItsHoleForTheIronRod () {
+		SaveItems (11);
+		EnterGame ("R2SinkQuestClear");
+		Tap ("LeftButton");
+		Wait (1);
+		OpenDetail ("Sink");
+		OpenDetail ("HoleClose");
+		Tap ("HoleClose");
+		Tap ("ScrewLeft");
+		Assert.True (Active ("ScrewLeft"));
+		Select (1);
+		Tap ("ScrewLeft");
+		Assert.False (Active ("ScrewRight"));
+		Assert.Equal (11, UserData.GetItemNumber (1));
+		Tap ("HoleClose");
+		Tap ("IronRod");
+		Assert.Equal (8, UserData.GetItemNumber (2));
+	}
+
+	[Fact]
+	public void TheHandrailCodeGivesThePipeAndAWrongCodeResets () {
+		EnterGame ();
+		Tap ("LeftButton");
+		Wait (1);
+		OpenDetail ("Handrail1");
+		foreach (int button in new[] { 1, 2, 2, 1, 1, 2 }) {
+			Tap ("Button" + button);
+		}
+		Tap ("ButtonOk");
+		Assert.False (UserData.GetFlag ("R2HandrailQuestClear"));
+		Assert.Equal (TextOf ("R2HandrailQuestFailure"), Text ());
+		foreach (int button in new[] { 1, 2, 2, 1, 2 }) {
+			Tap ("Button" + button);
+		}
+		Tap ("ButtonOk");
+		Assert.True (UserData.GetFlag ("R2HandrailQuestClear"));
+		Tap ("Lod2");
+		Assert.Equal (5, UserData.GetItemNumber (1));
+	}
+}
+
+/// <summary>Rooms 2 to 4 and the ads on entering the game.</summary>
+public class RoomsTwoToFourTests : GameTest {
+
+	static GameManager Manager { get { return GameManager.gameManager; } }
+
+	static string TextOf (string key) {
+		return Manager.tapTextSetting.GetTapTextData (key).text;
+	}
+
+	[Fact]
+	public void TheKeyNeedsTheHookPipeAndOpensTheFenceDoorToRoomFive () {
+		SaveItems (5, 6);
+		EnterGame ();
+		OpenDetail ("Key");
+		Tap ("Key");
+		Assert.Equal (TextOf ("OnClickKey"), Text ());
+		Select (1);
+		Tap ("Key");
+		Assert.Equal (TextOf ("UseItemPipe_Key"), Text ());
+		Select (2);
+		Tap ("Key");
+		Assert.Equal (7, UserData.GetItemNumber (3));
+		Tap ("ButtonBatsu");
+		Wait (1);
+		Select (3);
+		Tap ("FenceDoorClose");
+		Wait (1.5f);
+		Assert.Equal (0, UserData.GetItemNumber (3));
+		Assert.Equal (230, Find ("FenceDoorClose").transform.localPosition.x);
+		Tap ("DoorOpenCollider");
+		Wait (1);
+		Assert.True (Active ("Room5(Clone)"));
+	}
+
+	[Fact]
+	public void APipeOnTheBowlPlaysTheBowlClipWhichEndsInTheMovieScreen () {
+		SaveItems (5);
+		EnterGame ();
+		Tap ("Bowl1");
+		Assert.False (Active ("BowlAnimation"));
+		Select (1);
+		Tap ("Bowl1");
+		Wait (1.5f);
+		Assert.Contains ("sound stupid", Lines);
+		Assert.Equal ("scene MovieAdBeforeScene", Lines.Last (l => l.StartsWith ("scene")));
+	}
+
+	[Fact]
+	public void RoomThreesBombPuzzleBlastsTheWayToRoomSix () {
+		SaveItems (3, 8);
+		EnterGame ();
+		Tap ("RightButton");
+		Wait (1);
+		Tap ("WoodRod");
+		Assert.Equal (2, UserData.GetItemNumber (3));
+		Tap ("WhiteCat");
+		Assert.Equal (TextOf ("OnClickWhiteCat"), Text ());
+		OpenDetail ("WallQuest1");
+		for (int i = 1; i <= 4; i++) {
+			Tap ("Wall5");
+			Assert.False (Active ("Wall" + i));
+		}
+		Tap ("Wall5");
+		Assert.True (Active ("Buttons") && !Active ("Button_3"));
+		Select (2);
+		Tap ("RedHole");
+		Assert.True (Active ("Button_3"));
+		foreach (int button in new[] { 1, 1, 1, 1, 2, 2, 2, 2, 2, 2, 3, 3, 3, 3, 3, 3 }) {
+			Tap ("Button_" + button);
+		}
+		Tap ("ButtonOk");
+		Assert.True (UserData.GetFlag ("R3BomQuestClear"));
+		Tap ("ButtonOk");
+		Wait (2);
+		Assert.Contains ("sound explosion", Lines);
+		Tap ("Hole");
+		Wait (1);
+		Assert.True (Active ("Room6(Clone)"));
+	}
+
+	[Fact]
+	public void WrongBombDialsTurnBack () {
+		EnterGame ();
+		UserData.SetInt ("WallClickCount", 5);
+		Tap ("RightButton");
+		Wait (1);
+		OpenDetail ("WallQuest2");
+		Tap ("Button_1");
+		Tap ("ButtonOk");
+		Wait (1);
+		Assert.False (UserData.GetFlag ("R3BomQuestClear"));
+		Assert.Equal (TextOf ("R3BomQuestFailure"), Text ());
+		Assert.Equal (0, Find ("RodMove_1").transform.eulerAngles.z);
+	}
+
+	[Fact]
+	public void RoomFourGivesTheHookAndTheDriverFreesThePlate () {
+		SaveItems (3);
+		EnterGame ();
+		Tap ("LeftButton");
+		Wait (1);
+		Tap ("LeftButton");
+		Wait (1);
+		OpenDetail ("Bed");
+		Tap ("Hook");
+		Assert.Equal (4, UserData.GetItemNumber (2));
+		Tap ("ButtonBatsu");
+		Wait (1);
+		OpenDetail ("PlateClickObject");
+		Tap ("Plate");
+		Assert.True (Active ("Plate"));
+		Select (1);
+		Tap ("ScrewLeft");
+		Assert.False (Active ("ScrewRight"));
+		Tap ("Plate");
+		Assert.False (Active ("Plate"));
+		Tap ("ButtonBatsu");
+		Wait (1);
+		Assert.False (Active ("Plate"));
+		Assert.True (Active ("Room4(Clone)"));
+	}
+
+	[Fact]
+	public void EnteringShowsTheBannerAndAnInterstitialAtTheFifthHintVisit () {
+		UserData.SetInt ("showHintCount", 5);
+		EnterGame ();
+		Assert.Contains ("ad interstitial", Lines);
+		Assert.Equal ("ad banner shown", Lines.Last (l => l.StartsWith ("ad banner")));
+		Assert.Equal (0, UserData.GetInt ("showHintCount"));
+	}
+
+	[Fact]
+	public void TheSecondPauseShowsAnInterstitial () {
+		EnterGame ();
+		Engine.Pause ();
+		Wait (0.1f);
+		Assert.DoesNotContain ("ad interstitial", Lines);
+		Engine.Pause ();
+		Wait (0.1f);
+		Assert.Contains ("ad interstitial", Lines);
+		Assert.Equal (0, UserData.GetInt ("PausedCount"));
+	}
+}
