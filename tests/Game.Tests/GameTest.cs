@@ -25,6 +25,16 @@ public abstract class GameTest {
 		Engine.Wait (1);
 	}
 
+	protected static GameManager Manager { get { return GameManager.gameManager; } }
+
+	protected static string TextOf (string key) {
+		return Manager.tapTextSetting.GetTapTextData (key).text;
+	}
+
+	protected static string LastScene () {
+		return Lines.Last (l => l.StartsWith ("scene "));
+	}
+
 	protected static void Tap (string name) {
 		Engine.Tap (name);
 	}

@@ -5,16 +5,6 @@ using Xunit;
 /// <summary>Rooms 5 to 9, their close-ups, the boss and the two endings.</summary>
 public class LaterRoomsTests : GameTest {
 
-	static GameManager Manager { get { return GameManager.gameManager; } }
-
-	static string TextOf (string key) {
-		return Manager.tapTextSetting.GetTapTextData (key).text;
-	}
-
-	static string LastScene () {
-		return Lines.Last (l => l.StartsWith ("scene "));
-	}
-
 	[Fact]
 	public void RoomFivesBowlFadesInAndOutAndTheMusicComesBack () {
 		EnterGame ();

@@ -7,12 +7,6 @@ using Xunit;
 /// bubble, the puzzles and the ads on entering.</summary>
 public class RoomsTests : GameTest {
 
-	static GameManager Manager { get { return GameManager.gameManager; } }
-
-	static string TextOf (string key) {
-		return Manager.tapTextSetting.GetTapTextData (key).text;
-	}
-
 	[Fact]
 	public void AFirstGameStartsInRoomTwoWithTheTutorialWhoseCloseShowsTheArrows () {
 		Tap ("ButtonStart");
@@ -272,12 +266,6 @@ public class RoomsTests : GameTest {
 
 /// <summary>Rooms 2 to 4 and the ads on entering the game.</summary>
 public class RoomsTwoToFourTests : GameTest {
-
-	static GameManager Manager { get { return GameManager.gameManager; } }
-
-	static string TextOf (string key) {
-		return Manager.tapTextSetting.GetTapTextData (key).text;
-	}
 
 	[Fact]
 	public void TheKeyNeedsTheHookPipeAndOpensTheFenceDoorToRoomFive () {

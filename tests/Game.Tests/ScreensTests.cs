@@ -7,10 +7,6 @@ using Xunit;
 /// <summary>The hint, movie, game-over and clear screens, with the video ads.</summary>
 public class ScreensTests : GameTest {
 
-	static string LastScene () {
-		return Lines.Last (l => l.StartsWith ("scene "));
-	}
-
 	static string TextAt (string name) {
 		return Find (name).GetComponent<TextMeshProUGUI> ().text;
 	}

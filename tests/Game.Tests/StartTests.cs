@@ -71,7 +71,7 @@ public class StartTests : GameTest {
 	public void ANewPlayerStartsWithTheOpeningComic () {
 		Tap ("ButtonStart");
 		Wait (1);
-		Assert.Equal ("scene MangaScene", Lines.Last (l => l.StartsWith ("scene")));
+		Assert.Equal ("scene MangaScene", LastScene ());
 	}
 
 	[Fact]
@@ -87,7 +87,7 @@ public class StartTests : GameTest {
 		Wait (0.1f);
 		Tap ("ButtonYes");
 		Wait (1);
-		Assert.Equal ("scene MangaScene", Lines.Last (l => l.StartsWith ("scene")));
+		Assert.Equal ("scene MangaScene", LastScene ());
 		Assert.False (UserData.GetFlag ("GameStart"));
 		Assert.Equal (0, UserData.GetItemNumber (1));
 	}
@@ -96,13 +96,13 @@ public class StartTests : GameTest {
 	public void ContinueGoesToTheGameOrToTheComicForANewPlayer () {
 		Tap ("ButtonContinue");
 		Wait (1);
-		Assert.Equal ("scene MangaScene", Lines.Last (l => l.StartsWith ("scene")));
+		Assert.Equal ("scene MangaScene", LastScene ());
 		UserData.SetFlag ("GameStart");
 		LayoutController.ChangeScene ("TitleScene");
 		Wait (1);
 		Tap ("ButtonContinue");
 		Wait (1);
-		Assert.Equal ("scene GameScene", Lines.Last (l => l.StartsWith ("scene")));
+		Assert.Equal ("scene GameScene", LastScene ());
 	}
 
 	[Fact]
@@ -121,7 +121,7 @@ public class StartTests : GameTest {
 		Tap ("ButtonNext");
 		Tap ("ButtonNext");
 		Wait (1);
-		Assert.Equal ("scene GameScene", Lines.Last (l => l.StartsWith ("scene")));
+		Assert.Equal ("scene GameScene", LastScene ());
 	}
 
 	[Fact]
@@ -135,7 +135,7 @@ public class StartTests : GameTest {
 		Assert.Equal (-1000, Find ("Ending").transform.localPosition.x);
 		Tap ("ButtonNext");
 		Wait (1);
-		Assert.Equal ("scene ClearScene", Lines.Last (l => l.StartsWith ("scene")));
+		Assert.Equal ("scene ClearScene", LastScene ());
 	}
 
 	[Fact]
