@@ -97,13 +97,19 @@ namespace DG.Tweening {
 		}
 
 		public static Tweener DOFade (this SpriteRenderer target, float endValue, float duration) {
-			float start = target.color.a;
-			return DOTween.To (target, duration, t => target.color = new Color (target.color.r, target.color.g, target.color.b, start + (endValue - start) * t));
+			return Fade (target, () => target.color, c => target.color = c, endValue, duration);
 		}
 
 		public static Tweener DOFade (this Image target, float endValue, float duration) {
-			float start = target.color.a;
-			return DOTween.To (target, duration, t => target.color = new Color (target.color.r, target.color.g, target.color.b, start + (endValue - start) * t));
+			return Fade (target, () => target.color, c => target.color = c, endValue, duration);
+		}
+
+		static Tweener Fade (Component target, Func<Color> get, Action<Color> set, float endValue, float duration) {
+			float start = get ().a;
+			return DOTween.To (target, duration, t => {
+				Color c = get ();
+				set (new Color (c.r, c.g, c.b, start + (endValue - start) * t));
+			});
 		}
 	}
 }
