@@ -48,13 +48,12 @@ namespace UnityEngine {
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo> ();
 		internal static Assembly scripts;
 		static string pendingScene;
-		static int serial;
 		internal static int frame;
 		internal static float time;
 
 		/// <summary>Starts the engine afresh with the game's scripts, the PlayerPrefs file
 		/// (null keeps them in memory) and the boot scene.</summary>
-		public static void Start (Assembly gameScripts, string prefsFile = null, string bootScene = "BootScene") {
+		public static void Start (Assembly gameScripts, string prefsFile = null) {
 			foreach (GameObject go in objects.ToList ()) {
 				go.destroyed = true;
 			}
@@ -72,7 +71,7 @@ namespace UnityEngine {
 			time = 0;
 			Time.timeScale = 1f;
 			PlayerPrefs.Open (prefsFile);
-			LoadScene (bootScene);
+			LoadScene ("BootScene");
 		}
 
 		public static void Output (string line) {
@@ -207,7 +206,6 @@ namespace UnityEngine {
 		}
 
 		internal static void Register (GameObject go) {
-			go.serial = ++serial;
 			objects.Add (go);
 		}
 

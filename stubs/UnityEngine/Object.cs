@@ -47,7 +47,6 @@ namespace UnityEngine {
 		internal bool isAsset;
 		internal bool destroyed;
 		internal bool persistent;
-		internal int serial;
 		public readonly Transform transform;
 
 		public GameObject () : this ("New Game Object") {
