@@ -65,8 +65,7 @@ public abstract class GameTest {
 		foreach (string flag in flags) {
 			UserData.SetFlag (flag);
 		}
-		Tap ("ButtonContinue");
-		Wait (1);
+		TapAndWait ("ButtonContinue");
 	}
 
 	/// <summary>Puts items into the bag slots 1, 2, ... as saved progress.</summary>
@@ -81,7 +80,8 @@ public abstract class GameTest {
 		Wait (1);
 	}
 
-	protected static void OpenDetail (string tapName) {
+	/// <summary>Taps, then waits a second (a blackout, a room change).</summary>
+	protected static void TapAndWait (string tapName) {
 		Tap (tapName);
 		Wait (1);
 	}

@@ -22,12 +22,10 @@ public class LaterRoomsTests : GameTest {
 		Wait (0.2f);
 		Assert.True (bgm.isPlaying);
 		Assert.False (Active ("BowlAnim"));
-		OpenDetail ("Bowl2");
+		TapAndWait ("Bowl2");
 		Assert.True (Active ("Detail_Bowl(Clone)"));
-		Tap ("ButtonBatsu");
-		Wait (1);
-		Tap ("Fence");
-		Wait (1);
+		TapAndWait ("ButtonBatsu");
+		TapAndWait ("Fence");
 		Assert.True (Active ("Room2(Clone)"));
 	}
 
@@ -36,7 +34,7 @@ public class LaterRoomsTests : GameTest {
 		SaveItems (3);
 		EnterGame ();
 		GoToRoom (5);
-		OpenDetail ("Hole1");
+		TapAndWait ("Hole1");
 		Tap ("HoleClose");
 		Assert.True (Active ("HoleClose"));
 		Select (1);
@@ -48,8 +46,7 @@ public class LaterRoomsTests : GameTest {
 		}
 		Tap ("Screw");
 		Assert.Equal (10, UserData.GetItemNumber (2));
-		Tap ("ButtonBatsu");
-		Wait (1);
+		TapAndWait ("ButtonBatsu");
 		Assert.True (Active ("Hole2"));
 		GoToRoom (2);
 		Assert.True (Active ("HoleOpen1"));
@@ -66,10 +63,9 @@ public class LaterRoomsTests : GameTest {
 				Wait (0.6f);
 				Assert.False (Active ("ButtonBatsu"));
 			}
-			OpenDetail (pipe);
+			TapAndWait (pipe);
 			Assert.True (Active (detail));
-			Tap ("ButtonBatsu");
-			Wait (1);
+			TapAndWait ("ButtonBatsu");
 			Tap ("Box");
 			Wait (0.6f);
 		}
@@ -87,7 +83,7 @@ public class LaterRoomsTests : GameTest {
 		SaveItems (9);
 		EnterGame ();
 		GoToRoom (6);
-		OpenDetail ("PipeCenter");
+		TapAndWait ("PipeCenter");
 		Select (1);
 		Tap ("Hole");
 		Assert.Equal (0, UserData.GetItemNumber (1));
@@ -97,8 +93,7 @@ public class LaterRoomsTests : GameTest {
 		Wait (0.6f);
 		Assert.Equal (90, Find ("Valve").transform.eulerAngles.z);
 		Assert.True (UserData.GetFlag ("OnClickValve"));
-		Tap ("ButtonBatsu");
-		Wait (1);
+		TapAndWait ("ButtonBatsu");
 		Assert.True (Active ("Valve"));
 	}
 
@@ -106,7 +101,7 @@ public class LaterRoomsTests : GameTest {
 	public void TheSwitchBoardCodeOpensItForTheValveAndTheSwitch () {
 		EnterGame ();
 		GoToRoom (7);
-		OpenDetail ("SwitchBoardClose");
+		TapAndWait ("SwitchBoardClose");
 		for (int i = 0; i < 4; i++) {
 			Tap ("Panel_1");
 		}
@@ -162,8 +157,7 @@ public class LaterRoomsTests : GameTest {
 		Assert.True (Active ("BossCatObject") && Active ("Fukidashi"));
 		Assert.Equal (290, Find ("Box").transform.localPosition.x);
 		Tap ("Hole1");
-		Tap ("Hole2");
-		Wait (1);
+		TapAndWait ("Hole2");
 		Assert.True (Active ("Room9(Clone)"));
 	}
 
@@ -176,7 +170,7 @@ public class LaterRoomsTests : GameTest {
 		Tap ("Barrel");
 		Assert.False (Active ("Barrel"));
 		Assert.Equal (13, UserData.GetItemNumber (1));
-		OpenDetail ("Quest1");
+		TapAndWait ("Quest1");
 		Tap ("Button_1");
 		Assert.Equal ("Quest_ButtonBlack", Find ("Button_1").GetComponent<SpriteRenderer> ().sprite.name);
 		Tap ("ButtonOk");
@@ -214,8 +208,7 @@ public class LaterRoomsTests : GameTest {
 		Assert.Equal ("scene MangaScene", LastScene ());
 		Assert.True (Active ("Ending"));
 		Tap ("ButtonNext");
-		Tap ("ButtonNext");
-		Wait (1);
+		TapAndWait ("ButtonNext");
 		Assert.Equal ("scene ClearScene", LastScene ());
 	}
 
@@ -225,10 +218,9 @@ public class LaterRoomsTests : GameTest {
 	public void TheOtherCloseUpsOpenAndClose (int room, string tapName, string detail) {
 		EnterGame ();
 		GoToRoom (room);
-		OpenDetail (tapName);
+		TapAndWait (tapName);
 		Assert.True (Active (detail));
-		Tap ("ButtonBatsu");
-		Wait (1);
+		TapAndWait ("ButtonBatsu");
 		Assert.False (Active (detail));
 	}
 }

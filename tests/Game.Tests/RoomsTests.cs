@@ -9,8 +9,7 @@ public class RoomsTests : GameTest {
 
 	[Fact]
 	public void AFirstGameStartsInRoomTwoWithTheTutorialWhoseCloseShowsTheArrows () {
-		Tap ("ButtonStart");
-		Wait (1);
+		TapAndWait ("ButtonStart");
 		for (int i = 0; i < 6; i++) {
 			Tap ("ButtonNext");
 		}
@@ -37,20 +36,16 @@ public class RoomsTests : GameTest {
 	[Fact]
 	public void LeftAndRightLoopRoomsOneToFourWithEachTapLocked () {
 		EnterGame ();
-		Tap ("LeftButton");
-		Wait (1);
+		TapAndWait ("LeftButton");
 		Assert.True (Active ("Room1(Clone)"));
 		Tap ("LeftButton");
 		Wait (0.5f);
-		Tap ("LeftButton");
-		Wait (1);
+		TapAndWait ("LeftButton");
 		Assert.True (Active ("Room4(Clone)"));
-		Tap ("RightButton");
-		Wait (1);
+		TapAndWait ("RightButton");
 		Assert.True (Active ("Room1(Clone)"));
 		BlackOutController.ToBlack (() => BlackOutController.FromBlack ());
-		Tap ("RightButton");
-		Wait (1);
+		TapAndWait ("RightButton");
 		Assert.True (Active ("Room1(Clone)"));
 		Assert.False (Active ("Room2(Clone)"));
 	}
@@ -59,16 +54,14 @@ public class RoomsTests : GameTest {
 	public void ACloseUpShowsOnlyTheDownArrowWhichRebuildsTheRoom () {
 		SaveItems (1);
 		EnterGame ();
-		Tap ("LeftButton");
-		Wait (1);
+		TapAndWait ("LeftButton");
 		GameObject room = Find ("Room1(Clone)");
-		OpenDetail ("Toilet");
+		TapAndWait ("Toilet");
 		Assert.True (Active ("Detail_Toilet(Clone)"));
 		Assert.False (Active ("LeftButton") || Active ("RightButton"));
 		Select (1);
 		Manager.ShowTapText ("OnClickKey");
-		Tap ("DownButton");
-		Wait (1);
+		TapAndWait ("DownButton");
 		Assert.False (Active ("Detail_Toilet(Clone)"));
 		Assert.NotSame (room, Find ("Room1(Clone)"));
 		Assert.Equal (0, UserData.selectedItem);
@@ -97,7 +90,7 @@ public class RoomsTests : GameTest {
 		Wait (0.1f);
 		Assert.True (UserData.GetFlag ("ItemMax"));
 		Assert.DoesNotContain (1, Enumerable.Range (1, 6).Select (UserData.GetItemNumber));
-		OpenDetail ("Key");
+		TapAndWait ("Key");
 		Select (5);
 		Tap ("Key");
 		Wait (0.1f);
@@ -134,15 +127,20 @@ public class RoomsTests : GameTest {
 		Assert.Equal (0, UserData.GetItemNumber (2));
 	}
 
+	/// <summary>Enlarges the item in one slot, selects the item in another, then taps the enlarged one.</summary>
+	static void TapPopupItemWithPartner (int enlarged, int selected) {
+		Select (enlarged);
+		Select (enlarged);
+		Wait (0.1f);
+		Select (selected);
+		Tap ("ItemImage");
+	}
+
 	[Fact]
 	public void TheHookWithThePipeGivesTheHookPipe () {
 		SaveItems (4, 5);
 		EnterGame ();
-		Select (1);
-		Select (1);
-		Wait (0.1f);
-		Select (2);
-		Tap ("ItemImage");
+		TapPopupItemWithPartner (1, 2);
 		Wait (0.1f);
 		Assert.Equal (new[] { 6, 0 }, new[] { UserData.GetItemNumber (1), UserData.GetItemNumber (2) });
 		Assert.Equal ("ItemGet_6", Find ("ItemImage").GetComponent<Image> ().sprite.name);
@@ -153,11 +151,7 @@ public class RoomsTests : GameTest {
 	public void AnItemCombinesOnlyWithItsPartner () {
 		SaveItems (4, 3);
 		EnterGame ();
-		Select (1);
-		Select (1);
-		Wait (0.1f);
-		Select (2);
-		Tap ("ItemImage");
+		TapPopupItemWithPartner (1, 2);
 		Assert.Equal (new[] { 4, 3 }, new[] { UserData.GetItemNumber (1), UserData.GetItemNumber (2) });
 	}
 
@@ -165,7 +159,7 @@ public class RoomsTests : GameTest {
 	public void TheSpeechBubbleShowsTheLanguagesTextAndSoundAndATapHidesIt () {
 		Boot ("ja_JP.UTF-8");
 		EnterGame ();
-		OpenDetail ("Key");
+		TapAndWait ("Key");
 		Tap ("Key");
 		Assert.Equal ("手が届かないみたいだ", Text ());
 		Tap ("TextArea");
@@ -181,26 +175,23 @@ public class RoomsTests : GameTest {
 	[Fact]
 	public void RoomOnesLampPuzzleOpensTheSinkDoor () {
 		EnterGame ();
-		Tap ("LeftButton");
-		Wait (1);
-		OpenDetail ("SinkDoorPanel");
+		TapAndWait ("LeftButton");
+		TapAndWait ("SinkDoorPanel");
 		foreach (int button in new[] { 1, 1, 1, 1, 1, 2, 2, 2, 3, 3, 3, 3 }) {
 			Tap ("Button_" + button);
 		}
 		Tap ("ButtonOk");
 		Assert.True (UserData.GetFlag ("R2SinkQuestClear"));
 		Assert.Equal (TextOf ("R2SinkQuestClear"), Text ());
-		Tap ("ButtonBatsu");
-		Wait (1);
+		TapAndWait ("ButtonBatsu");
 		Assert.True (Active ("SinkDoorOpenObject"));
 	}
 
 	[Fact]
 	public void AWrongLampAnswerTurnsTheLampsOff () {
 		EnterGame ();
-		Tap ("LeftButton");
-		Wait (1);
-		OpenDetail ("SinkDoorPanel");
+		TapAndWait ("LeftButton");
+		TapAndWait ("SinkDoorPanel");
 		Tap ("Button_1");
 		Assert.True (Active ("GreenLanp_1"));
 		Tap ("ButtonOk");
@@ -212,9 +203,8 @@ public class RoomsTests : GameTest {
 	[Fact]
 	public void TheSinkGivesTheDriverOnceTheTapeIsOff () {
 		EnterGame ("R2SinkQuestClear");
-		Tap ("LeftButton");
-		Wait (1);
-		OpenDetail ("Sink");
+		TapAndWait ("LeftButton");
+		TapAndWait ("Sink");
 		Assert.False (Active ("Driver"));
 		Tap ("Tape");
 		Tap ("Driver");
@@ -226,10 +216,9 @@ public class RoomsTests : GameTest {
 	public void ThePipeTakesTheWrenchThenOpensItsHoleForTheIronRod () {
 		SaveItems (11);
 		EnterGame ("R2SinkQuestClear");
-		Tap ("LeftButton");
-		Wait (1);
-		OpenDetail ("Sink");
-		OpenDetail ("HoleClose");
+		TapAndWait ("LeftButton");
+		TapAndWait ("Sink");
+		TapAndWait ("HoleClose");
 		Tap ("HoleClose");
 		Tap ("ScrewLeft");
 		Assert.True (Active ("ScrewLeft"));
@@ -245,9 +234,8 @@ public class RoomsTests : GameTest {
 	[Fact]
 	public void TheHandrailCodeGivesThePipeAndAWrongCodeResets () {
 		EnterGame ();
-		Tap ("LeftButton");
-		Wait (1);
-		OpenDetail ("Handrail1");
+		TapAndWait ("LeftButton");
+		TapAndWait ("Handrail1");
 		foreach (int button in new[] { 1, 2, 2, 1, 1, 2 }) {
 			Tap ("Button" + button);
 		}
@@ -271,7 +259,7 @@ public class RoomsTwoToFourTests : GameTest {
 	public void TheKeyNeedsTheHookPipeAndOpensTheFenceDoorToRoomFive () {
 		SaveItems (5, 6);
 		EnterGame ();
-		OpenDetail ("Key");
+		TapAndWait ("Key");
 		Tap ("Key");
 		Assert.Equal (TextOf ("OnClickKey"), Text ());
 		Select (1);
@@ -280,15 +268,13 @@ public class RoomsTwoToFourTests : GameTest {
 		Select (2);
 		Tap ("Key");
 		Assert.Equal (7, UserData.GetItemNumber (3));
-		Tap ("ButtonBatsu");
-		Wait (1);
+		TapAndWait ("ButtonBatsu");
 		Select (3);
 		Tap ("FenceDoorClose");
 		Wait (1.5f);
 		Assert.Equal (0, UserData.GetItemNumber (3));
 		Assert.Equal (230, Find ("FenceDoorClose").transform.localPosition.x);
-		Tap ("DoorOpenCollider");
-		Wait (1);
+		TapAndWait ("DoorOpenCollider");
 		Assert.True (Active ("Room5(Clone)"));
 	}
 
@@ -309,13 +295,12 @@ public class RoomsTwoToFourTests : GameTest {
 	public void RoomThreesBombPuzzleBlastsTheWayToRoomSix () {
 		SaveItems (3, 8);
 		EnterGame ();
-		Tap ("RightButton");
-		Wait (1);
+		TapAndWait ("RightButton");
 		Tap ("WoodRod");
 		Assert.Equal (2, UserData.GetItemNumber (3));
 		Tap ("WhiteCat");
 		Assert.Equal (TextOf ("OnClickWhiteCat"), Text ());
-		OpenDetail ("WallQuest1");
+		TapAndWait ("WallQuest1");
 		for (int i = 1; i <= 4; i++) {
 			Tap ("Wall5");
 			Assert.False (Active ("Wall" + i));
@@ -333,8 +318,7 @@ public class RoomsTwoToFourTests : GameTest {
 		Tap ("ButtonOk");
 		Wait (2);
 		Assert.Contains ("sound explosion", Lines);
-		Tap ("Hole");
-		Wait (1);
+		TapAndWait ("Hole");
 		Assert.True (Active ("Room6(Clone)"));
 	}
 
@@ -342,12 +326,10 @@ public class RoomsTwoToFourTests : GameTest {
 	public void WrongBombDialsTurnBack () {
 		EnterGame ();
 		UserData.SetInt ("WallClickCount", 5);
-		Tap ("RightButton");
-		Wait (1);
-		OpenDetail ("WallQuest2");
+		TapAndWait ("RightButton");
+		TapAndWait ("WallQuest2");
 		Tap ("Button_1");
-		Tap ("ButtonOk");
-		Wait (1);
+		TapAndWait ("ButtonOk");
 		Assert.False (UserData.GetFlag ("R3BomQuestClear"));
 		Assert.Equal (TextOf ("R3BomQuestFailure"), Text ());
 		Assert.Equal (0, Find ("RodMove_1").transform.eulerAngles.z);
@@ -357,16 +339,13 @@ public class RoomsTwoToFourTests : GameTest {
 	public void RoomFourGivesTheHookAndTheDriverFreesThePlate () {
 		SaveItems (3);
 		EnterGame ();
-		Tap ("LeftButton");
-		Wait (1);
-		Tap ("LeftButton");
-		Wait (1);
-		OpenDetail ("Bed");
+		TapAndWait ("LeftButton");
+		TapAndWait ("LeftButton");
+		TapAndWait ("Bed");
 		Tap ("Hook");
 		Assert.Equal (4, UserData.GetItemNumber (2));
-		Tap ("ButtonBatsu");
-		Wait (1);
-		OpenDetail ("PlateClickObject");
+		TapAndWait ("ButtonBatsu");
+		TapAndWait ("PlateClickObject");
 		Tap ("Plate");
 		Assert.True (Active ("Plate"));
 		Select (1);
@@ -374,8 +353,7 @@ public class RoomsTwoToFourTests : GameTest {
 		Assert.False (Active ("ScrewRight"));
 		Tap ("Plate");
 		Assert.False (Active ("Plate"));
-		Tap ("ButtonBatsu");
-		Wait (1);
+		TapAndWait ("ButtonBatsu");
 		Assert.False (Active ("Plate"));
 		Assert.True (Active ("Room4(Clone)"));
 	}

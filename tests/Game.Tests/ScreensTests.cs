@@ -13,8 +13,7 @@ public class ScreensTests : GameTest {
 
 	static void OpenHints () {
 		EnterGame ();
-		Tap ("HintButton");
-		Wait (1);
+		TapAndWait ("HintButton");
 	}
 
 	[Fact]
@@ -111,8 +110,7 @@ public class ScreensTests : GameTest {
 		Tap ("Hint_1/ListName");
 		Tap ("ButtonBackHintList");
 		Assert.True (Active ("HintList"));
-		Tap ("ButtonBack");
-		Wait (1);
+		TapAndWait ("ButtonBack");
 		Assert.Equal ("scene GameScene", LastScene ());
 		Assert.True (Active ("Room6(Clone)"));
 	}
@@ -127,8 +125,7 @@ public class ScreensTests : GameTest {
 		Tap ("ButtonOk");
 		Assert.True (Active ("Popup_NoMovie(Clone)"));
 		IronSource.rewardedVideoAvailable = true;
-		Tap ("ButtonOk");
-		Wait (1);
+		TapAndWait ("ButtonOk");
 		Assert.Equal ("scene GameOverScene", LastScene ());
 		Assert.False (AdController.watchMovie);
 	}
@@ -141,8 +138,7 @@ public class ScreensTests : GameTest {
 		Assert.Equal ("OpeningManga_6", Find ("Background").GetComponent<Image> ().sprite.name);
 		Tap ("ButtonTwitter");
 		Assert.Contains ("share", Lines);
-		Tap ("ButtonContinue");
-		Wait (1);
+		TapAndWait ("ButtonContinue");
 		Assert.True (Active ("Room9(Clone)"));
 	}
 
@@ -155,8 +151,7 @@ public class ScreensTests : GameTest {
 		Tap ("ButtonOtherApp");
 		Tap ("Banner");
 		Assert.Equal (new[] { URL.GetStoreURL (), URL.CatHouseURL (), URL.VelreBexURL () }.Select (u => "url " + u), Lines.Where (l => l.StartsWith ("url ")));
-		Tap ("ButtonTop");
-		Wait (1);
+		TapAndWait ("ButtonTop");
 		Assert.Equal ("scene TitleScene", LastScene ());
 	}
 

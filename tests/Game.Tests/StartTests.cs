@@ -69,8 +69,7 @@ public class StartTests : GameTest {
 
 	[Fact]
 	public void ANewPlayerStartsWithTheOpeningComic () {
-		Tap ("ButtonStart");
-		Wait (1);
+		TapAndWait ("ButtonStart");
 		Assert.Equal ("scene MangaScene", LastScene ());
 	}
 
@@ -85,8 +84,7 @@ public class StartTests : GameTest {
 		Assert.False (Active ("Popup_Continue(Clone)"));
 		Tap ("ButtonStart");
 		Wait (0.1f);
-		Tap ("ButtonYes");
-		Wait (1);
+		TapAndWait ("ButtonYes");
 		Assert.Equal ("scene MangaScene", LastScene ());
 		Assert.False (UserData.GetFlag ("GameStart"));
 		Assert.Equal (0, UserData.GetItemNumber (1));
@@ -94,54 +92,45 @@ public class StartTests : GameTest {
 
 	[Fact]
 	public void ContinueGoesToTheGameOrToTheComicForANewPlayer () {
-		Tap ("ButtonContinue");
-		Wait (1);
+		TapAndWait ("ButtonContinue");
 		Assert.Equal ("scene MangaScene", LastScene ());
 		UserData.SetFlag ("GameStart");
 		LayoutController.ChangeScene ("TitleScene");
 		Wait (1);
-		Tap ("ButtonContinue");
-		Wait (1);
+		TapAndWait ("ButtonContinue");
 		Assert.Equal ("scene GameScene", LastScene ());
 	}
 
 	[Fact]
 	public void TheOpeningSlidesSixPanelsThenOpensTheGame () {
-		Tap ("ButtonStart");
-		Wait (1);
+		TapAndWait ("ButtonStart");
 		Assert.False (Active ("ButtonReturn"));
 		for (int i = 1; i <= 5; i++) {
 			Tap ("ButtonNext");
 		}
 		Wait (1);
 		Assert.Equal (-5000, Find ("Opening").transform.localPosition.x);
-		Tap ("ButtonReturn");
-		Wait (1);
+		TapAndWait ("ButtonReturn");
 		Assert.Equal (-4000, Find ("Opening").transform.localPosition.x);
 		Tap ("ButtonNext");
-		Tap ("ButtonNext");
-		Wait (1);
+		TapAndWait ("ButtonNext");
 		Assert.Equal ("scene GameScene", LastScene ());
 	}
 
 	[Fact]
 	public void TheEndingHasTwoPanelsThenOpensTheClearScreen () {
 		UserData.SetFlag ("GameClear");
-		Tap ("ButtonStart");
-		Wait (1);
+		TapAndWait ("ButtonStart");
 		Assert.False (Active ("Opening"));
-		Tap ("ButtonNext");
-		Wait (1);
+		TapAndWait ("ButtonNext");
 		Assert.Equal (-1000, Find ("Ending").transform.localPosition.x);
-		Tap ("ButtonNext");
-		Wait (1);
+		TapAndWait ("ButtonNext");
 		Assert.Equal ("scene ClearScene", LastScene ());
 	}
 
 	[Fact]
 	public void ReturnOnTheFirstPanelStaysThere () {
-		Tap ("ButtonStart");
-		Wait (1);
+		TapAndWait ("ButtonStart");
 		Find ("MangaSceneManager").GetComponent<MangaSceneManager> ().OnClickButtonReturn ();
 		Wait (1);
 		Assert.Equal (0, Find ("Opening").transform.localPosition.x);
@@ -150,8 +139,7 @@ public class StartTests : GameTest {
 
 	[Fact]
 	public void PressingTheComicsButtonShrinksItWithTheTapSoundAndReleasingGrowsItBack () {
-		Tap ("ButtonStart");
-		Wait (1);
+		TapAndWait ("ButtonStart");
 		EventTrigger trigger = Find ("ButtonNext").GetComponent<EventTrigger> ();
 		int before = Count ("sound pyoko");
 		trigger.triggers.First (e => e.eventID == EventTriggerType.PointerDown).callback.Invoke (null);
