@@ -194,6 +194,7 @@ public class DetailBomQuestController : LayoutController
         answer = new int[] { 0, 1, 3, 5 };
         for (int i = 1; i <= answer.Length - 1; i++)
         {
+            UserData.SetBomQuestAnswer(i, answer[i]);
             roomGO["RodMove_" + i].transform.DORotate(new Vector3(0, 0, rodRotate[answer[i]]), 0.5f);
         }
 
@@ -238,8 +239,7 @@ public class DetailBomQuestController : LayoutController
         if (isEpual == false)
         {
             GameManager.gameManager.ShowTapText("R3BomQuestFailure");
-            // Failure resets the local array and the rod visuals but not the saved answers, so the
-            // saved dial values still persist.
+            // Failure turns the dials, and their saved answers, back to the starting steps.
             Reset();
         }
         else

@@ -45,6 +45,8 @@ public class GameManager : LayoutController
 
 		//ゲーム中フラグONに
 		UserData.SetFlag("GameStart", true);
+		//詳細は閉じた状態で始まる
+		UserData.isDetail = false;
 
 		Sound.StopAllSound();
 		Sound.PlayBGM("game");

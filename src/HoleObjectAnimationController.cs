@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The bomb animation on the hole object plays once, controlled by ShowBombAnimation.
+/// The sounds of the bomb animation on the hole object, which Room3Controller plays once, controlled by ShowBombAnimation.
 /// </summary>
 public class HoleObjectAnimationController : MonoBehaviour
 {
@@ -11,18 +11,6 @@ public class HoleObjectAnimationController : MonoBehaviour
     void Start()
     {
         animator = this.GetComponent<Animator>();
-        // Clears the flag when the object first starts, before OnEnable in later activations can
-        // check it.
-        UserData.SetFlag("ShowBombAnimation", false);
-    }
-
-    void OnEnable()
-    {
-        if (UserData.GetFlag("ShowBombAnimation") == false)
-        {
-            animator.SetTrigger("Bomb");
-            UserData.SetFlag("ShowBombAnimation", true);
-        }
     }
 
     public void SetSoundExplosion()

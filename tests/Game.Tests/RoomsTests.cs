@@ -67,6 +67,10 @@ public class RoomsTests : GameTest {
 		Assert.Equal (0, UserData.selectedItem);
 		Assert.False (Active ("TextArea"));
 		Assert.True (Active ("LeftButton") && !Active ("DownButton"));
+		TapAndWait ("Toilet");
+		TapAndWait ("HintButton");
+		TapAndWait ("ButtonBack");
+		Assert.True (Active ("LeftButton") && Active ("RightButton") && !Active ("DownButton"));
 	}
 
 	[Fact]
@@ -320,6 +324,12 @@ public class RoomsTwoToFourTests : GameTest {
 		Assert.Contains ("sound explosion", Lines);
 		TapAndWait ("Hole");
 		Assert.True (Active ("Room6(Clone)"));
+		GoToRoom (3);
+		Assert.Equal (1, Count ("sound explosion"));
+		Assert.True (Active ("HoleImage") && !Active ("HoleObject") && !Active ("WhiteCat"));
+		Assert.DoesNotContain (Lines, l => l.StartsWith ("error"));
+		TapAndWait ("HoleImage");
+		Assert.True (Active ("Room6(Clone)"));
 	}
 
 	[Fact]
@@ -328,11 +338,15 @@ public class RoomsTwoToFourTests : GameTest {
 		UserData.SetInt ("WallClickCount", 5);
 		TapAndWait ("RightButton");
 		TapAndWait ("WallQuest2");
-		Tap ("Button_1");
+		for (int i = 0; i < 7; i++) {
+			Tap ("Button_1");
+		}
 		TapAndWait ("ButtonOk");
 		Assert.False (UserData.GetFlag ("R3BomQuestClear"));
 		Assert.Equal (TextOf ("R3BomQuestFailure"), Text ());
 		Assert.Equal (0, Find ("RodMove_1").transform.eulerAngles.z);
+		Tap ("Button_1");
+		Assert.Equal (2, UserData.GetBomQuestAnswer (1));
 	}
 
 	[Fact]
