@@ -1,18 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// The sounds of the bomb animation on the hole object, which Room3Controller plays once, controlled by ShowBombAnimation.
+/// The sounds of the bomb animation on the hole object, which Room3Controller plays once,
+/// controlled by ShowBombAnimation.
 /// </summary>
 public class HoleObjectAnimationController : MonoBehaviour
 {
-    Animator animator;
-
-    // Start is called before the first frame update
-    void Start()
-    {
-        animator = this.GetComponent<Animator>();
-    }
-
     public void SetSoundExplosion()
     {
         Sound.PlaySE("explosion");
