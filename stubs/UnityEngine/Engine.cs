@@ -275,6 +275,16 @@ namespace UnityEngine {
 			}
 		}
 
+		/// <summary>Wakes or puts to sleep the scripts of an object whose activeInHierarchy has
+		/// changed from what it was.</summary>
+		internal static void Follow (GameObject go, bool was) {
+			if (!was && go.activeInHierarchy) {
+				Activate (go);
+			} else if (was && !go.activeInHierarchy) {
+				Deactivate (go);
+			}
+		}
+
 		/// <summary>Awake (once) and OnEnable for the scripts of an object that has just become
 		/// active in the hierarchy, and of its active children.</summary>
 		internal static void Activate (GameObject go) {
@@ -307,7 +317,7 @@ namespace UnityEngine {
 			foreach (Component c in go.components.ToList ()) {
 				if (c is Behaviour b && b.enabledState) {
 					b.enabledState = false;
-					coroutines.RemoveAll (r => r.owner == b);
+					StopCoroutines (b);
 					Send (b, "OnDisable");
 				}
 			}
@@ -355,7 +365,7 @@ namespace UnityEngine {
 			return c;
 		}
 
-		internal static void StopCoroutines (MonoBehaviour owner) {
+		internal static void StopCoroutines (Behaviour owner) {
 			coroutines.RemoveAll (r => r.owner == owner);
 		}
 

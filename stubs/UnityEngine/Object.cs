@@ -82,11 +82,7 @@ namespace UnityEngine {
 			}
 			bool was = activeInHierarchy;
 			active = value;
-			if (!was && activeInHierarchy) {
-				Engine.Activate (this);
-			} else if (was && !activeInHierarchy) {
-				Engine.Deactivate (this);
-			}
+			Engine.Follow (this, was);
 		}
 
 		public T GetComponent<T> () where T : class {
@@ -175,11 +171,7 @@ namespace UnityEngine {
 			if (newParent != null) {
 				newParent.children.Add (this);
 			}
-			if (!was && gameObject.activeInHierarchy) {
-				Engine.Activate (gameObject);
-			} else if (was && !gameObject.activeInHierarchy) {
-				Engine.Deactivate (gameObject);
-			}
+			Engine.Follow (gameObject, was);
 		}
 
 		public IEnumerator GetEnumerator () {
