@@ -76,7 +76,7 @@ public abstract class GameTest {
 	}
 
 	protected static void GoToRoom (int room) {
-		GameManager.gameManager.ChangeRoom (room);
+		Manager.ChangeRoom (room);
 		Wait (1);
 	}
 

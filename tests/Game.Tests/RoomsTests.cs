@@ -292,7 +292,7 @@ public class RoomsTwoToFourTests : GameTest {
 		Tap ("Bowl1");
 		Wait (1.5f);
 		Assert.Contains ("sound stupid", Lines);
-		Assert.Equal ("scene MovieAdBeforeScene", Lines.Last (l => l.StartsWith ("scene")));
+		Assert.Equal ("scene MovieAdBeforeScene", LastScene ());
 	}
 
 	[Fact]
