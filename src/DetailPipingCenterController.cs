@@ -47,6 +47,12 @@ public class DetailPipingCenterController : LayoutController
             roomGO["Hole"].SetActive(false);
             roomGO["Valve"].SetActive(true);
         }
+
+        // A turned valve keeps its angle when the close-up opens again.
+        if (UserData.GetFlag("OnClickValve"))
+        {
+            roomGO["Valve"].transform.eulerAngles = new Vector3(0, 0, -270);
+        }
     }
 
     private void UseItemValve()

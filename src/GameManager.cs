@@ -292,6 +292,7 @@ public class GameManager : LayoutController
 				if (i == maxItemCount)
 				{
 					UserData.SetFlag("ItemMax", true);
+					IsItemMax();
 				}
 			}
 		}

@@ -87,13 +87,16 @@ public class RoomsTests : GameTest {
 	}
 
 	[Fact]
-	public void AFullBagSetsItemMaxAndThenShowsTheFullBagPopup () {
+	public void AFullBagSetsItemMaxAndShowsTheFullBagPopupOnEachPickUp () {
 		SaveItems (2, 3, 4, 5, 6, 8);
 		EnterGame ();
 		Tap ("Paper");
 		Wait (0.1f);
 		Assert.True (UserData.GetFlag ("ItemMax"));
 		Assert.DoesNotContain (1, Enumerable.Range (1, 6).Select (UserData.GetItemNumber));
+		Assert.True (Active ("Popup_ItemMax(Clone)"));
+		Tap ("ButtonClose");
+		Wait (0.1f);
 		TapAndWait ("Key");
 		Select (5);
 		Tap ("Key");
