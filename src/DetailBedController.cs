@@ -45,7 +45,7 @@ public class DetailBedController : LayoutController
 
     public void GetItemHook()
     {
-        GameManager.gameManager.GetItem(4);
+        if (!GameManager.gameManager.GetItem(4)) return;
         UserData.SetFlag("GetItemHook", true);
 
         GameManager.gameManager.ShowTapText("GetItemHook");

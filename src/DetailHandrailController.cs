@@ -152,7 +152,7 @@ public class DetailHandrailController : LayoutController
 
     private void GetItemPipe()
     {
-        GameManager.gameManager.GetItem(5);
+        if (!GameManager.gameManager.GetItem(5)) return;
 
         UserData.SetFlag("GetItemPipe", true);
 

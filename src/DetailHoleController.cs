@@ -113,7 +113,7 @@ public class DetailHoleController : LayoutController
 
     public void GetItemScrew()
     {
-        GameManager.gameManager.GetItem(10);
+        if (!GameManager.gameManager.GetItem(10)) return;
         UserData.SetFlag("GetItemScrew", true);
 
         GameManager.gameManager.ShowTapText("GetItemScrew");

@@ -61,7 +61,7 @@ public class DetailKeyController : LayoutController
         }
         else if (UserData.selectedItem == 6)
         {
-            GameManager.gameManager.GetItem(7);
+            if (!GameManager.gameManager.GetItem(7)) return;
 
             UserData.SetFlag("GetItemKey", true);
 

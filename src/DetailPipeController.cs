@@ -129,7 +129,7 @@ public class DetailPipeController : LayoutController
 
     public void GetItemIronRod()
     {
-        GameManager.gameManager.GetItem(8);
+        if (!GameManager.gameManager.GetItem(8)) return;
 
         UserData.SetFlag("GetItemIronRod", true);
 

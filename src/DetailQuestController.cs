@@ -84,7 +84,7 @@ public class DetailQuestController : LayoutController
 	// Stopper取得
 	void GetItemStopper()
 	{
-		GameManager.gameManager.GetItem(12);
+		if (!GameManager.gameManager.GetItem(12)) return;
 		UserData.SetFlag("GetItemStopper",true);
 		GameManager.gameManager.ShowTapText("GetItemStopper");
 		ChangeImagesByFlag();

@@ -110,7 +110,7 @@ public class DetailSinkController : LayoutController
 
     public void GetItemDriver()
     {
-        GameManager.gameManager.GetItem(3);
+        if (!GameManager.gameManager.GetItem(3)) return;
 
         UserData.SetFlag("GetItemDriver", true);
 

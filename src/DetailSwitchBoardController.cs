@@ -105,7 +105,7 @@ public class DetailSwitchBoardController : LayoutController
 
     private void GetItemValve()
     {
-        GameManager.gameManager.GetItem(9);
+        if (!GameManager.gameManager.GetItem(9)) return;
         UserData.SetFlag("GetItemValve", true);
 
         GameManager.gameManager.ShowTapText("GetItemValve");

@@ -265,8 +265,8 @@ public class GameManager : LayoutController
 		GO["ArrowButton"].SetActive(true);
 	}
 
-	// アイテムゲット
-	public void GetItem(int _itemNumber)
+	// アイテムゲット（満タンで取れなかったらfalse）
+	public bool GetItem(int _itemNumber)
 	{
 		// While ItemMax is set, no slot is searched and only the full-bag popup is shown.
 		if (UserData.GetFlag("ItemMax"))
@@ -286,7 +286,7 @@ public class GameManager : LayoutController
 					OpenPopup();
 					SetItemBagImage();
 
-					break;
+					return true;
 				}
 				// 最後までアイテム取れなかったらmax
 				if (i == maxItemCount)
@@ -296,6 +296,7 @@ public class GameManager : LayoutController
 				}
 			}
 		}
+		return false;
 	}
 	// 満タンです
 	public void IsItemMax()

@@ -144,7 +144,7 @@ public class Room2Controller : LayoutController
 
     public void GetItemPaper()
     {
-        GameManager.gameManager.GetItem(1);
+        if (!GameManager.gameManager.GetItem(1)) return;
 
         UserData.SetFlag("GetItemPaper", true);
 

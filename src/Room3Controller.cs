@@ -123,7 +123,7 @@ public class Room3Controller : LayoutController
     }
     public void GetItemWoodBoard()
     {
-        GameManager.gameManager.GetItem(2);
+        if (!GameManager.gameManager.GetItem(2)) return;
 
         UserData.SetFlag("GetItemWoodBoard", true);
 

@@ -81,7 +81,7 @@ public class Room9Controller : LayoutController
 	// Barrel取得
 	void GetItemBarrel()
 	{
-		GameManager.gameManager.GetItem(13);
+		if (!GameManager.gameManager.GetItem(13)) return;
 		UserData.SetFlag("GetItemBarrel", true);
 		GameManager.gameManager.ShowTapText("OnlySEItemGet");
 

@@ -87,7 +87,7 @@ public class RoomsTests : GameTest {
 	}
 
 	[Fact]
-	public void AFullBagSetsItemMaxAndShowsTheFullBagPopupOnEachPickUp () {
+	public void AFullBagSetsItemMaxShowsTheFullBagPopupAndLeavesTheItemOnEachPickUp () {
 		SaveItems (2, 3, 4, 5, 6, 8);
 		EnterGame ();
 		Tap ("Paper");
@@ -95,6 +95,7 @@ public class RoomsTests : GameTest {
 		Assert.True (UserData.GetFlag ("ItemMax"));
 		Assert.DoesNotContain (1, Enumerable.Range (1, 6).Select (UserData.GetItemNumber));
 		Assert.True (Active ("Popup_ItemMax(Clone)"));
+		Assert.True (Active ("Paper") && !UserData.GetFlag ("GetItemPaper"));
 		Tap ("ButtonClose");
 		Wait (0.1f);
 		TapAndWait ("Key");
@@ -102,6 +103,7 @@ public class RoomsTests : GameTest {
 		Tap ("Key");
 		Wait (0.1f);
 		Assert.True (Active ("Popup_ItemMax(Clone)"));
+		Assert.False (UserData.GetFlag ("GetItemKey"));
 		Tap ("ButtonClose");
 		Wait (0.1f);
 		Assert.False (Active ("Popup_ItemMax(Clone)"));
