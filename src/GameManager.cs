@@ -34,8 +34,6 @@ public class GameManager : LayoutController
 	//アイテムの所持数最大値
 	private int maxItemCount = 6;
 
-	static Dictionary<string, int> dv;
-
 	// LayoutController継承メソッド
 	public override System.Collections.IEnumerator OnActiveLayout()
 	{
