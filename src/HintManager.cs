@@ -106,8 +106,7 @@ public class HintManager : LayoutController {
 	private void SetList () {
 		//　一覧の内容をリセット
 		DeleteList ();
-		Dictionary <int, HintSettingBase> hintDataList = new Dictionary<int, HintSettingBase> ();
-		hintDataList = hintSetting.GetHintDataList (page);
+		Dictionary <int, HintSettingBase> hintDataList = hintSetting.GetHintDataList (page);
 
 		// 一覧のオブジェクトを取得
 		GameObject listBase = GO ["ListBase"];
@@ -168,7 +167,6 @@ public class HintManager : LayoutController {
 	// ヒント一覧をリセット
 	private void DeleteList () {
 		Transform parent = GO["ListParent"].transform;
-		int childCount = parent.childCount;
 		// Destroy takes effect at the end of the frame, so old rows are still children while new
 		// ones are added.
 		foreach (Transform child in parent) {
