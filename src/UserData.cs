@@ -13,12 +13,12 @@ public class UserData : MonoBehaviour {
 	public static bool isDetail;
 	
 	public static bool GetFlag (string progress) {
-		// Missing keys read as false; the string.Empty prefix leaves the key unchanged.
-		return GetBool (string.Empty + progress, false);
+		// Missing keys read as false.
+		return GetBool (progress, false);
 	}
 
 	public static void SetFlag (string progress, bool flag = true) {
-		SetBool (string.Empty + progress, flag);
+		SetBool (progress, flag);
 	}
 
 	/// <summary>
