@@ -57,14 +57,14 @@ public class Initializer : MonoBehaviour {
 		isInitialized = true;
 
 		//　広告コントローラーを作る
-        GameObject ADController = new GameObject("AdController");
-        ADController.AddComponent<AdController>();
-        DontDestroyOnLoad(ADController);
+        GameObject adController = new GameObject("AdController");
+        adController.AddComponent<AdController>();
+        DontDestroyOnLoad(adController);
 
 		//　シーン画面をビデオ化するコントローラーを作る
-        GameObject VideoScript = new GameObject("VideoScript");
-		VideoScript.AddComponent<VideoScript>();
-		DontDestroyOnLoad(VideoScript);
+        GameObject videoScript = new GameObject("VideoScript");
+		videoScript.AddComponent<VideoScript>();
+		DontDestroyOnLoad(videoScript);
 
 		//　イベントコントローラー（１回目の処理）
 		GameObject iron = GameObject.Find ("IronSourceEventPrefab");
