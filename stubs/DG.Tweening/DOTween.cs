@@ -92,8 +92,7 @@ namespace DG.Tweening {
 		}
 
 		static float Shortest (float from, float to) {
-			float delta = ((to - from) % 360 + 540) % 360 - 180;
-			return delta;
+			return ((to - from) % 360 + 540) % 360 - 180;
 		}
 
 		public static Tweener DOFade (this SpriteRenderer target, float endValue, float duration) {
