@@ -176,10 +176,10 @@ public class HintSetting : MonoBehaviour
     public Dictionary<int, HintSettingBase> GetHintDataList(int page)
     {
 
-        // tmp collects the whole table for the current language; retu receives only this page's
+        // table is the whole table for the current language; pageHints receives only this page's
         // slice.
-        Dictionary<int, HintSettingBase> tmp = new Dictionary<int, HintSettingBase>();
-        Dictionary<int, HintSettingBase> retu = new Dictionary<int, HintSettingBase>();
+        Dictionary<int, HintSettingBase> table;
+        Dictionary<int, HintSettingBase> pageHints = new Dictionary<int, HintSettingBase>();
 
         // Pages are 1-based with seven hints each: page 1 starts at key 1, page 2 at key 8. A page
         // of 0 or less gives a start below 1, and the first lookup throws.
@@ -187,17 +187,11 @@ public class HintSetting : MonoBehaviour
 
         if (Initializer.language == "Japanese")
         {
-            foreach (KeyValuePair<int, HintSettingBase> pair in hintSetting)
-            {
-                tmp[pair.Key] = pair.Value;
-            }
+            table = hintSetting;
         }
         else
         {
-            foreach (KeyValuePair<int, HintSettingBase> pair in hintSetting_Overseas)
-            {
-                tmp[pair.Key] = pair.Value;
-            }
+            table = hintSetting_Overseas;
         }
 
         // Reads up to seven consecutive keys, start through start + 6.
@@ -206,12 +200,12 @@ public class HintSetting : MonoBehaviour
             // Stops at the last key on the assumption that keys are 1 to Count. With 11 hints,
             // page 2 reads keys 8 to 11 and returns four entries. A page past the end returns an
             // empty dictionary.
-            if (i > tmp.Count) break;
+            if (i > table.Count) break;
 
             // The result keeps the global hint numbers as keys, not 1 to 7 within the page.
-            retu[i] = tmp[i];
+            pageHints[i] = table[i];
         }
-        return retu;
+        return pageHints;
     }
 
     /// <summary>
@@ -222,15 +216,8 @@ public class HintSetting : MonoBehaviour
         // Counts only the Japanese table, so both language tables must hold the same number of
         // hints for the page count to match what GetHintDataList returns in English.
         int num;
-        Dictionary<int, HintSettingBase> tmp = new Dictionary<int, HintSettingBase>();
 
-
-        foreach (KeyValuePair<int, HintSettingBase> pair in hintSetting)
-        {
-            tmp[pair.Key] = pair.Value;
-        }
-
-        num = tmp.Count;
+        num = hintSetting.Count;
 
 
         // Ceiling division by seven hints per page. For example, 14 hints give 2 pages, and 11
