@@ -215,10 +215,7 @@ public class HintSetting : MonoBehaviour
     {
         // Counts only the Japanese table, so both language tables must hold the same number of
         // hints for the page count to match what GetHintDataList returns in English.
-        int num;
-
-        num = hintSetting.Count;
-
+        int num = hintSetting.Count;
 
         // Ceiling division by seven hints per page. For example, 14 hints give 2 pages, and 11
         // hints give 11 / 7 + 1 = 2 pages. An empty table gives 0.
