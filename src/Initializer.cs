@@ -72,8 +72,7 @@ public class Initializer : MonoBehaviour {
 		Destroy (iron);
 
 		//　シーン移行時の画面遷移を実装するプレハブ
-		GameObject blackOut;
-		blackOut = (GameObject)Instantiate (Resources.Load ("Prefabs/BlackOut"));
+		GameObject blackOut = (GameObject)Instantiate (Resources.Load ("Prefabs/BlackOut"));
 		DontDestroyOnLoad (blackOut);
 
 		//　サウンド初期化
